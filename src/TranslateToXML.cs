@@ -11,15 +11,15 @@ using Interop.tsObjectFactory;
 namespace ABToXMLTranslator
 {
     /// <summary>
-    /// Builds styled XML from person and company records. One instance holds the trades from the
-    /// last company it saw, so calls on the same instance must not overlap.
+    /// Builds styled XML from person and company records. One instance holds the trades of the
+    /// company it is writing, so calls on the same instance must not overlap.
     /// </summary>
     public class TranslateToXML
     {
         /// <summary>
         /// Set by objectTranslator while CompanyToXML reads the properties, and read back when the
-        /// Trades element is appended. It keeps the value from the previous company until a new
-        /// trade collection replaces it.
+        /// Trades element is appended. CompanyToXML clears it first, so a company without a trade
+        /// collection never gets the trades of the company before it.
         /// </summary>
         private string tradesNodes = "";
 
@@ -82,6 +82,7 @@ namespace ABToXMLTranslator
             // Without this handler the trade collection would reach the default property writer
             // instead of the Trades element.
             xmlObject.Translate += new translateComplexObject(objectTranslator);
+            tradesNodes = "";
             xmlObject.StartDocument();
             xmlObject.GetWriter().WriteStartElement("Company");
             xmlObject.GetProperties("Interop.ABBusinessLayer.dll", "ICompany",  oCompany);

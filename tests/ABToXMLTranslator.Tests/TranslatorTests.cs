@@ -37,10 +37,15 @@ namespace ABToXMLTranslator.Tests
             company.Trades.Add("Plumbing");
             company.Trades.Add("Roofing");
 
-            string xml = new TranslateToXML().CompanyToXML(company, Identity);
+            TranslateToXML translator = new TranslateToXML();
+            string xml = translator.CompanyToXML(company, Identity);
 
             Assert.Equal("<Company><Name>Acme</Name><Trades><Trade Name=\"Plumbing\"></Trade>"
                 + "<Trade Name=\"Roofing\"></Trade></Trades></Company>", xml);
+
+            // A second company on the same instance, without a trade collection, gets no trades.
+            CompanyClass noTrades = new CompanyClass { Name = "Bare", Trades = null };
+            Assert.DoesNotContain("Trade Name", translator.CompanyToXML(noTrades, Identity));
         }
 
         [Fact]
