@@ -129,7 +129,7 @@ namespace ABToXMLTranslator
             Xml.XmlTextWriter xw = new Xml.XmlTextWriter(XhtmlStream, Encoding.UTF8);
             transformer.Transform(domData.CreateNavigator(), null, xw);
             xw.Flush();
-            xw.BaseStream.Seek(0, 0);
+            xw.BaseStream.Seek(0, SeekOrigin.Begin);
             StreamReader sr = new StreamReader(xw.BaseStream);
             return sr.ReadToEnd();
             

@@ -121,7 +121,7 @@ namespace ABToXMLTranslator
             // would start at the end and return nothing.
             transformer.Transform(domData.CreateNavigator(), null, xw);
             xw.Flush();
-            xw.BaseStream.Seek(0, 0);
+            xw.BaseStream.Seek(0, SeekOrigin.Begin);
             StreamReader sr = new StreamReader(xw.BaseStream);
             return sr.ReadToEnd();
 
