@@ -38,8 +38,8 @@ namespace ABToXMLTranslator
             bool bTranslate = true;
             if(needsTranslation is StringCollection)
             {
-                Xml.XmlDocument domDo = new Xml.XmlDocument();
-                domDo.LoadXml("<Trades/>");
+                Xml.XmlDocument domTrades = new Xml.XmlDocument();
+                domTrades.LoadXml("<Trades/>");
                 Xml.XmlElement eleXML;
                 StringCollection strData = (StringCollection) needsTranslation;
                 // The "is" test has already ruled out null, so this branch never runs.
@@ -52,13 +52,13 @@ namespace ABToXMLTranslator
                 // Name="B".
                 foreach(string value in strData)
                 {
-                    eleXML = (Xml.XmlElement) domDo.CreateNode(Xml.XmlNodeType.Element, "Trade", "");
+                    eleXML = (Xml.XmlElement) domTrades.CreateNode(Xml.XmlNodeType.Element, "Trade", "");
                     eleXML.SetAttribute("Name", value);
-                    domDo.DocumentElement.AppendChild(eleXML);
+                    domTrades.DocumentElement.AppendChild(eleXML);
                 }
                 // Only the inner markup is kept, because CompanyToXML wraps it in its own Trades
                 // element.
-                tradesNodes = domDo.DocumentElement.InnerXml;
+                tradesNodes = domTrades.DocumentElement.InnerXml;
                 //Don't allow default processing
                 bTranslate = false;
             }
