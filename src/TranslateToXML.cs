@@ -88,10 +88,9 @@ namespace ABToXMLTranslator
             xmlObject.GetProperties("Interop.ABBusinessLayer.dll", "ICompany",  oCompany);
             xmlObject.GetWriter().WriteEndElement();
             xmlObject.EndDocument();
-            string xmlData = xmlObject.GetXML();
             //Here we will append a Trades element to the document.
             Xml.XmlDocument domData = new Xml.XmlDocument();
-            domData.LoadXml(xmlData);
+            domData.LoadXml(xmlObject.GetXML());
             Xml.XmlElement eleTradesNodes = (Xml.XmlElement) domData.CreateNode(Xml.XmlNodeType.Element, "Trades", "");
             // Must run after GetProperties, which fills tradesNodes through the handler above.
             eleTradesNodes.InnerXml = tradesNodes;
